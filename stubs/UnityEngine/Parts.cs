@@ -39,7 +39,10 @@ namespace UnityEngine
         public void SetTrigger(string name) => parameters[name] = true;
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
 
     public class AudioSource : Behaviour
     {
@@ -47,11 +50,19 @@ namespace UnityEngine
         public float volume, pitch;
         public bool loop;
 
-        public bool isPlaying { get; private set; }
+        bool playing;
+        float playedAt;
 
-        public void Play() => isPlaying = true;
+        /// <summary>A clip that does not loop ends after its length.</summary>
+        public bool isPlaying => playing && clip != null && (loop || Engine.time < playedAt + clip.length);
 
-        public void Stop() => isPlaying = false;
+        public void Play()
+        {
+            playing = true;
+            playedAt = Engine.time;
+        }
+
+        public void Stop() => playing = false;
     }
 
     public class TextAreaAttribute : Attribute
