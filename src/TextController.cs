@@ -41,7 +41,7 @@ public class TextController : MonoBehaviour
             // Full stop pause checker
             if (letter == '.')
             {
-                // Per-letter delays add up: "Hi, ok." takes 0.025×4 + 0.100 + 0.125 = 0.325
+                // Per-letter delays add up: "Hi, ok." takes 0.025×5 + 0.100 + 0.125 = 0.350
                 // seconds.
                 yield return new WaitForSeconds(0.125f);
             }
