@@ -100,8 +100,7 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        public float pixelsPerUnit = 1000f;
-        const float centreX = 400f, centreY = 300f;
+        const float pixelsPerUnit = 1000f, centreX = 400f, centreY = 300f;
 
         public static Camera main => Object.FindObjectOfType<Camera>();
 
