@@ -29,7 +29,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
         public static T FindObjectOfType<T>() where T : Object =>
-            Engine.objects.Where(o => o.activeSelf && !o.dying).SelectMany(o => o.components).OfType<T>().FirstOrDefault(c => !c.dying);
+            Engine.objects.Where(o => o.activeSelf && !o.dying).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
 
         internal void Kill()
         {
@@ -39,7 +39,6 @@ namespace UnityEngine
                 Engine.objects.Remove(gameObject);
                 foreach (var component in gameObject.components) component.destroyed = true;
             }
-            else if (this is Component component) component.gameObject.components.Remove(component);
         }
     }
 
