@@ -78,6 +78,7 @@ public static class Room
         lightSwitch = Box("Light Switch", new Vector3(0.35f, 0.01f, 0.25f));
         var switchController = lightSwitch.AddComponent<LightSwitchController>();
         switchController.clickCursor = new Texture2D(32, 32) { name = "click" };
+        switchController.defaultCursor = hand;
         switchController.menuController = menu;
 
         var fade = new GameObject("Fade");

@@ -25,8 +25,14 @@ public class LightSwitchController : MonoBehaviour
         {
             print("Over switch");
             Cursor.SetCursor(clickCursor, Vector2.zero, CursorMode.Auto);
-            // Set once so the cursor is swapped on the first hover only, not every frame.
+            // Set so the cursor is swapped once a hover, not every frame; OnMouseExit clears it.
             isClicked = true;
         }
+    }
+
+    void OnMouseExit()
+    {
+        Cursor.SetCursor(defaultCursor, Vector2.zero, CursorMode.Auto);
+        isClicked = false;
     }
 }

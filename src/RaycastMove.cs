@@ -56,7 +56,7 @@ public class RaycastMove : MonoBehaviour
 
             if (_drag != null)
             {
-                Cursor.SetCursor(cursorTextureHand, hotSpot, cursorMode);
+                Cursor.SetCursor(cursorTextureGrab, hotSpot, cursorMode);
 
                 Vector3 tempVec = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPosition.z);
                 Vector3 endPos = Camera.main.ScreenToWorldPoint(tempVec) + offset;

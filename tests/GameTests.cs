@@ -66,6 +66,10 @@ public class GameTests
     {
         Mouse(Room.lightSwitch.transform.position, false);
         Assert.Equal("click", Cursor.texture.name);
+        Mouse(new Vector3(0f, 0f, 0f), false);
+        Assert.Equal("hand", Cursor.texture.name);
+        Mouse(Room.lightSwitch.transform.position, false);
+        Assert.Equal("click", Cursor.texture.name);
         LightUp();
         var menu = Room.menu;
         Assert.Equal("hand", Cursor.texture.name);
@@ -246,7 +250,10 @@ public class GameTests
     public void TheLooseObjectDragsAndNeverSnaps()
     {
         var to = Shadow(Room.pieces[0]) + new Vector3(0.01f, 0f, 0f);
-        Drag(Room.loose, to);
+        Mouse(Room.loose.transform.position, true);
+        Mouse(to, true);
+        Assert.Equal("grab", Cursor.texture.name);
+        Mouse(to, false);
         Engine.Wait(1f);
         Assert.Equal(to.x, Room.loose.transform.position.x, 4);
         Assert.Equal(to.z, Room.loose.transform.position.z, 4);

@@ -137,7 +137,7 @@ namespace UnityEngine
     {
         public const float deltaTime = 0.025f;
         static int frames;
-        static GameObject pressed;
+        static GameObject pressed, hovered;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> pendingDestroys = new List<Object>();
 
@@ -156,6 +156,8 @@ namespace UnityEngine
 
             var camera = Camera.main;
             var over = camera != null && Physics.Raycast(camera.ScreenPointToRay(Input.mousePosition), out RaycastHit hit, float.PositiveInfinity) ? hit.transform.gameObject : null;
+            if (hovered != null && hovered != over) Send(hovered, "OnMouseExit");
+            hovered = over;
             if (over != null) Send(over, "OnMouseOver");
             if (Input.GetMouseButtonDown(0)) pressed = over;
             if (Input.GetMouseButtonUp(0) && pressed != null)
